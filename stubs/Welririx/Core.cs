@@ -21,12 +21,10 @@ namespace Welririx.Core
 
 		public Result(long code, ResultSeverity severity, string message)
 		{
-			Code = code;
 			Severity = severity;
 			Message = message;
 		}
 
-		public long Code { get; }
 		public ResultSeverity Severity { get; }
 		public string Message { get; }
 		public bool IsSuccess => Severity != ResultSeverity.Error;
