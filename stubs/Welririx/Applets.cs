@@ -219,8 +219,7 @@ namespace Welririx.UI.Web
 		/// A bound field typed in: sets the component, and the control values of the fields bound to it.
 		public void SetBound(string path, string text)
 		{
-			int dot = path.IndexOf('.');
-			SetMember(CompList.GetByID(path.Substring(0, dot)), path.Substring(dot + 1), text);
+			SetComponent(path, text);
 			foreach (Control control in Page.Fields())
 				if ((control as IBound)?.Bind == path)
 					Page.Type(control, text);
@@ -233,8 +232,14 @@ namespace Welririx.UI.Web
 			{
 				string bind = (control as IBound)?.Bind, key = Page.Key(control);
 				if (bind != null && !(control is Grid) && VContext.ControlValues.Contains(key) && CompList.GetByID(bind.Split('.')[0]) != null)
-					SetMember(CompList.GetByID(bind.Split('.')[0]), bind.Substring(bind.IndexOf('.') + 1), VContext.ControlValues[key].ToString());
+					SetComponent(bind, VContext.ControlValues[key].ToString());
 			}
+		}
+
+		void SetComponent(string path, string text)
+		{
+			int dot = path.IndexOf('.');
+			SetMember(CompList.GetByID(path.Substring(0, dot)), path.Substring(dot + 1), text);
 		}
 
 		/// Refills each grid bound to a CompList collection from its items.
