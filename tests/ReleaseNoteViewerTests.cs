@@ -46,10 +46,16 @@ namespace Tests
 		{
 			HostRun run = OneNote();
 
-			string popup = run.Do("open " + m_VIEWER + " 1", "click ServiceRequestPopUp", "show");
+			string output = run.Do("open " + m_VIEWER + " 1", "click ServiceRequestPopUp", "close");
+			Assert.DoesNotContain("error:", output);
+			Assert.DoesNotContain("message box:", output);
+			Assert.EndsWith("active: " + m_VIEWER + " /ReleaseNoteView.aspx\n", output);
+			Assert.Equal("", run.Sql("SELECT * FROM ServReqRelNote"));
+
+			string popup = run.Do("click ServiceRequestPopUp", "show");
 			Assert.Contains("<td>501</td><td>Login times out</td></tr><tr><td>502</td><td>Export fails</td></tr>\n</table>", popup);
 
-			string output = run.Do("select Grid1 0 1", "close", "show");
+			output = run.Do("select Grid1 0 1", "close", "show");
 			Assert.Contains("message box: The Service Requests were added to the Release Note.", output);
 			Assert.Contains("<td>501</td><td>Login times out</td></tr><tr><td>502</td>", output);
 			Assert.Equal("1|501\n1|502\n", run.Sql("SELECT * FROM ServReqRelNote"));

@@ -13,9 +13,9 @@ namespace Welririx.HITS
 	public class ReleaseNote : IReleaseNote
 	{
 		#region Member Variables
-		/// the stored columns, after the key, in the order of the values.
 		/// the key of the row just stored.
 		internal const string m_NEW_KEY = "SELECT last_insert_rowid()";
+		/// the stored columns, after the key, in the order of the values.
 		private const string m_COLUMNS = "ReleaseNoteType, ReleaseNoteBy, EffectiveDate, SoftwareChange, ProductFamily, NoteText, CustDistributable, QAReviewedBy, QAReviewedDateTime, QAComments";
 		#endregion
 

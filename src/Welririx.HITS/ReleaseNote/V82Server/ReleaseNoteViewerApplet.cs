@@ -182,7 +182,7 @@ namespace Welririx.HITS
             if (info != null && info.Length > 0)
             {
                 selectedKeys = GetSelectedNotes(info);
-                if (selectedKeys.Count > 0)
+                if (selectedKeys != null && selectedKeys.Count > 0)
                 {
                     string successMessage;
                     IServReqRelNoteCollection serRelNotes = (IServReqRelNoteCollection)CompList.GetByID(m_SERVREQ_RELNOTE);
