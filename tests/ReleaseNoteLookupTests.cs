@@ -31,8 +31,8 @@ namespace Tests
 			HostRun run = ThreeNotes();
 
 			Assert.Equal("1,2,3", Keys(run.Do("click PerformSearch", "show")));
-			Assert.Equal("3", Keys(run.Do("post cbAssigned true", "click PerformSearch", "show")));
-			Assert.Equal("1,2", Keys(run.Do("post cbAssigned false", "post cbOpenUnassigned true", "click PerformSearch", "show")));
+			Assert.Equal("1,2", Keys(run.Do("post cbAssigned true", "click PerformSearch", "show")));
+			Assert.Equal("3", Keys(run.Do("post cbAssigned false", "post cbOpenUnassigned true", "click PerformSearch", "show")));
 			Assert.Equal("2", Keys(run.Do("post cbOpenUnassigned false", "post EBReleaseNoteType Feature", "click PerformSearch", "show")));
 			Assert.Equal("1,3", Keys(run.Do("post EBReleaseNoteType ", "post EBCompName Core", "click PerformSearch", "show")));
 		}
@@ -68,7 +68,11 @@ namespace Tests
 
 			Assert.Contains("message box: Release Note 1 was assigned.<br>Release Note 3 was assigned.", output);
 			Assert.Contains("active: " + m_LOOKUP, output);
-			Assert.Equal("1|12\n2|\n3|12\n", run.Sql("SELECT ReleaseNoteKey, QAReviewedBy FROM ReleaseNote"));
+			Assert.Equal("1|12|0001-01-01\n2||0001-01-01\n3|12|0001-01-01\n", run.Sql("SELECT ReleaseNoteKey, QAReviewedBy, date(QAReviewedDateTime) FROM ReleaseNote"));
+
+			// assigned to no one, the note is stamped with today's date
+			run.Do("click PerformSearch", "select Grid1 1", "click OnAssignTo", "click OnAssignToSave");
+			Assert.Equal("2||" + DateTime.Now.ToString("yyyy-MM-dd") + "\n", run.Sql("SELECT ReleaseNoteKey, QAReviewedBy, date(QAReviewedDateTime) FROM ReleaseNote WHERE ReleaseNoteKey = 2"));
 		}
 
 		[Fact]

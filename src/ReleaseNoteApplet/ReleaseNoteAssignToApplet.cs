@@ -201,7 +201,7 @@ namespace Welririx.HITS
                         iReleaseNote.QAReviewedBy.EmployeeID = oReleaseNote.QAReviewedBy.EmployeeID;
 
                         if (oReleaseNote.QAReviewedBy.EmployeeID.SetID == (-1))
-                            oReleaseNote.QAReviewedDateTime = DateTime.Now;
+                            iReleaseNote.QAReviewedDateTime = DateTime.Now;
 
                         LoadedReleaseNote_EmpList.Add(iReleaseNote);
                     }

@@ -14,7 +14,7 @@ CREATE TABLE ReleaseNote (
 	NoteText TEXT,
 	CustDistributable BOOLEAN,
 	QAReviewedBy INTEGER,          -- NULL until the note is assigned
-	QAReviewedDateTime DATETIME,   -- DateTime.MinValue until the note is completed
+	QAReviewedDateTime DATETIME,   -- DateTime.MinValue until the note is completed or assigned to no one
 	QAComments TEXT
 );
 

@@ -30,7 +30,7 @@ namespace Welririx.HITS
 		public bool CustDistributable { get; set; }
 		/// Empty until the note is assigned.
 		public Employee QAReviewedBy { get; set; } = new Employee();
-		/// DateTime.MinValue until the note is completed.
+		/// DateTime.MinValue until the note is completed or assigned to no one.
 		public DateTime QAReviewedDateTime { get; set; }
 		public string QAComments { get; set; }
 		public ReleaseNoteComponents ReleaseNoteComponents { get; } = new ReleaseNoteComponents();

@@ -48,13 +48,13 @@ namespace Welririx.HITS
                 //If cbAssigned selected
                 if ((bool)cbAssigned)
                 {
-                    wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedBy.EmployeeID", Welririx.Core.Data.ComparisonOperator.IS, "null"));
+                    wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedBy.EmployeeID", Welririx.Core.Data.ComparisonOperator.IS_NOT, "null"));
                     wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedDateTime", Welririx.Core.Data.ComparisonOperator.IS_NOT, "null"));
                 }
                 //If cbOpenUnassigned selected
                 if ((bool)cbOpenUnassigned)
                 {
-                    wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedBy.EmployeeID", Welririx.Core.Data.ComparisonOperator.IS_NOT, "null"));
+                    wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedBy.EmployeeID", Welririx.Core.Data.ComparisonOperator.IS, "null"));
                     wheres.Add(new IDOperativeByCommonID("HITS", "ReleaseNote.QAReviewedDateTime", Welririx.Core.Data.ComparisonOperator.IS_NOT, "null"));
                 }
                 result += PerformSearchAddingWhereOps(wheres);
