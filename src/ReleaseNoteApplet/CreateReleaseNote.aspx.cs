@@ -18,9 +18,6 @@ namespace Welririx.HITS
 	/// <summary>
 	/// Summary description for CreateReleaseNote.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerAppletUI" />
-	/// </nuget>
 	public class CreateReleaseNote : Welririx.UI.Web.Controls.Page
 	{
 		////////////////////////////////////////////////////////////////////////////////////////////////

@@ -18,9 +18,6 @@ namespace Welririx.HITS
 	/// <summary>
 	/// Summary description for PostSubmitRN.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerAppletUI" />
-	/// </nuget>
 	public class PostSubmitRN : Welririx.UI.Web.Controls.Page
 	{
         ////////////////////////////////////////////////////////////////////////////////////////////////

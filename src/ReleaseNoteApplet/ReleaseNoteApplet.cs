@@ -35,10 +35,6 @@ namespace Welririx.HITS
 	/// @endcond
 	/// @{
 	#region ReleaseNoteApplet class
-	/// <nuget>
-	/// 	<id value="ApplicationServerApplet" />
-	/// </nuget>
-	///
 	/// Opens the applet page CreateReleaseNote.aspx
 	public class ReleaseNoteApplet : Welririx.UI.Web.VisualApplet
 	{

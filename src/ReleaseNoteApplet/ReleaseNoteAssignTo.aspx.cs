@@ -18,9 +18,6 @@ namespace Welririx.HITS
     /// <summary>
 	/// Summary description for ReleaseNoteAssignTo.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerAppletUI" />
-	/// </nuget>
 	public class ReleaseNoteAssignTo : Welririx.UI.Web.Controls.Page
 	{
 		////////////////////////////////////////////////////////////////////////////////////////////////

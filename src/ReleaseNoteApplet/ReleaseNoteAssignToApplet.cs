@@ -26,9 +26,6 @@ namespace Welririx.HITS
     /// <summary>
 	/// Summary description for ReleaseNoteAssignToApplet.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerApplet" />
-	/// </nuget>
 	public class ReleaseNoteAssignToApplet : Welririx.UI.Web.ChildVisualApplet
 	{
 		#region Member Variables

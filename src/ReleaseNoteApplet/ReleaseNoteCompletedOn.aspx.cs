@@ -17,9 +17,6 @@ namespace Welririx.HITS
 	/// <summary>
 	/// Summary description for ReleaseNoteCompletedOn.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerAppletUI" />
-	/// </nuget>
 	public class ReleaseNoteCompletedOn : Welririx.UI.Web.Controls.Page
 	{
 		////////////////////////////////////////////////////////////////////////////////////////////////

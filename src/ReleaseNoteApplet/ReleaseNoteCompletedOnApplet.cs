@@ -25,9 +25,6 @@ namespace Welririx.HITS
 	/// <summary>
 	/// Summary description for ReleaseNoteCompletedOnApplet.
 	/// </summary>
-	/// <nuget>
-	/// 	<id value="ApplicationServerApplet" />
-	/// </nuget>
 	public class ReleaseNoteCompletedOnApplet : Welririx.UI.Web.ChildVisualApplet
 	{
 		#region Member Variables
