@@ -295,8 +295,7 @@ namespace Welririx.HITS
 						res += oReleaseNote.Create();
 						if (res.IsSuccess)
 						{
-							String msgCreateSuccess = "";
-							msgCreateSuccess = "was successfully created.";
+							String msgCreateSuccess = "was successfully created.";
 							this.AddCurrentPage(m_POST_SUBMIT_PAGE);
 							res += SetViewPage(PagePath + "/" + m_POST_SUBMIT_PAGE + "?Msg=" + msgCreateSuccess);
 						}
@@ -308,8 +307,7 @@ namespace Welririx.HITS
 
 							if (ServerApplication.Strings != null)
 							{
-								ReleaseNoteApplet app = new ReleaseNoteApplet();
-								res += ServerApplication.Strings.LoadLocalString(ref sMsg, app, m_MSG_CREATEFAILEDID);
+								res += ServerApplication.Strings.LoadLocalString(ref sMsg, new ReleaseNoteApplet(), m_MSG_CREATEFAILEDID);
 							}
 
 							if ((res.IsSuccess == true) && (sMsg != null) && (sMsg.Length > 0))

@@ -218,8 +218,7 @@ namespace Welririx.HITS
 
                         if (ServerApplication.Strings != null)
                         {
-                            ReleaseNoteAssignToApplet app = new ReleaseNoteAssignToApplet();
-                            res += ServerApplication.Strings.LoadLocalString(ref msgAssignedSucces, app, m_MSG_ASSIGNEDSUCCESSID);
+                            res += ServerApplication.Strings.LoadLocalString(ref msgAssignedSucces, new ReleaseNoteAssignToApplet(), m_MSG_ASSIGNEDSUCCESSID);
                         }
 
                         if ((res.IsSuccess == true) && (msgAssignedSucces != null) && (msgAssignedSucces.Length > 0))

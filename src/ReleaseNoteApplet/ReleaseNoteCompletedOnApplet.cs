@@ -207,8 +207,7 @@ namespace Welririx.HITS
 
 						if (ServerApplication.Strings != null)
 						{
-							ReleaseNoteCompletedOnApplet app = new ReleaseNoteCompletedOnApplet();
-							res += ServerApplication.Strings.LoadLocalString(ref msgCompleteSucces, app, m_MSG_COMPLETEDSUCCESSID);
+							res += ServerApplication.Strings.LoadLocalString(ref msgCompleteSucces, new ReleaseNoteCompletedOnApplet(), m_MSG_COMPLETEDSUCCESSID);
 						}
 
 						if ((res.IsSuccess == true) && (msgCompleteSucces != null) && (msgCompleteSucces.Length > 0))

@@ -150,9 +150,7 @@ namespace Welririx.HITS
         public Result OnAssignTo()
         {
             Result result = Result.Success;
-            ArrayList selectedRows = null;
-
-            selectedRows = GetSelectedNotes("Assign", reviewedByColumn);
+            ArrayList selectedRows = GetSelectedNotes("Assign", reviewedByColumn);
             if (selectedRows != null && selectedRows.Count > 0)
             {
                 result += base.CallChildApplet("Welririx.HITS.ReleaseNoteAssignToApplet", null, selectedRows);
@@ -182,9 +180,7 @@ namespace Welririx.HITS
         public Result OnComplete()
         {
             Result result = Result.Success;
-            ArrayList selectedRows = null;
-
-            selectedRows = GetSelectedNotes("Complete", reviewedDateColumn);
+            ArrayList selectedRows = GetSelectedNotes("Complete", reviewedDateColumn);
 
             if (selectedRows != null && selectedRows.Count > 0)
             {
