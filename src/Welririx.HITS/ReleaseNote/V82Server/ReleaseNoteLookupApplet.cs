@@ -226,7 +226,6 @@ namespace Welririx.HITS
             if (gridName != null)
             {
                 if (GetControlValue(gridName) is GridState &&
-                     (GridState)GetControlValue(gridName) != null &&
                      ((GridState)GetControlValue(gridName)).SelectedRows.Count > 0)
                 {
                     GridState gridState = (GridState)GetControlValue(gridName);
