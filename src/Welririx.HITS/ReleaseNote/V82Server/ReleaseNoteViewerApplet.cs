@@ -184,7 +184,7 @@ namespace Welririx.HITS
                 selectedKeys = GetSelectedNotes(info);
                 if (selectedKeys != null && selectedKeys.Count > 0)
                 {
-                    string successMessage;
+                    string message;
                     IServReqRelNoteCollection serRelNotes = (IServReqRelNoteCollection)CompList.GetByID(m_SERVREQ_RELNOTE);
                     if (serRelNotes != null)
                     {
@@ -209,24 +209,24 @@ namespace Welririx.HITS
 
                             if (result.IsSuccess)
                             {
-                                successMessage = m_MSG_ISSUCCESSADDSERRQST;
+                                message = m_MSG_ISSUCCESSADDSERRQST;
                                 if (ServerApplication.Strings != null)
                                 {
-                                    result += ServerApplication.Strings.LoadLocalString(ref successMessage, new ReleaseNoteViewerApplet(), m_MSG_ISSUCCESSADDSERRQST);
+                                    result += ServerApplication.Strings.LoadLocalString(ref message, new ReleaseNoteViewerApplet(), m_MSG_ISSUCCESSADDSERRQST);
                                 }
                             }
                             else
                             {
-                                successMessage = m_MSG_ISFAILEDADDSERRQST;
+                                message = m_MSG_ISFAILEDADDSERRQST;
                                 if (ServerApplication.Strings != null)
                                 {
-                                    result += ServerApplication.Strings.LoadLocalString(ref successMessage, new ReleaseNoteViewerApplet(), m_MSG_ISFAILEDADDSERRQST);
+                                    result += ServerApplication.Strings.LoadLocalString(ref message, new ReleaseNoteViewerApplet(), m_MSG_ISFAILEDADDSERRQST);
                                 }
                             }
 
-                            if (successMessage != null && successMessage.Length > 0)
+                            if (message != null && message.Length > 0)
                             {
-                                result += base.OpenMessageBox(successMessage, CmdShowMessageBox.MessageBoxButton.YES, CmdShowMessageBox.MessageBoxButton.NO);
+                                result += base.OpenMessageBox(message, CmdShowMessageBox.MessageBoxButton.YES, CmdShowMessageBox.MessageBoxButton.NO);
                             }
 
                         }//if serRelNote
@@ -245,7 +245,7 @@ namespace Welririx.HITS
         public Result DeleteServiceRequest()
         {
             Result result = Result.Success;
-            string errorMessage;
+            string message;
             string gridName = GetControlName("GRID2");
 
             if (gridName != null && gridName.Length > 0)
@@ -271,24 +271,24 @@ namespace Welririx.HITS
                             
                             if (result.IsSuccess)
                             {
-                                errorMessage = m_MSG_ISSUCCESSDELETESERRQST;
+                                message = m_MSG_ISSUCCESSDELETESERRQST;
                                 if (ServerApplication.Strings != null)
                                 {
-                                    result += ServerApplication.Strings.LoadLocalString(ref errorMessage, new ReleaseNoteViewerApplet(), m_MSG_ISSUCCESSDELETESERRQST); 
+                                    result += ServerApplication.Strings.LoadLocalString(ref message, new ReleaseNoteViewerApplet(), m_MSG_ISSUCCESSDELETESERRQST); 
                                 }
                             }
                             else
                             {
-                                errorMessage = m_MSG_ISFAILEDDELETESERRQST;
+                                message = m_MSG_ISFAILEDDELETESERRQST;
                                 if (ServerApplication.Strings != null)
                                 {
-                                    result += ServerApplication.Strings.LoadLocalString(ref errorMessage, new ReleaseNoteViewerApplet(), m_MSG_ISFAILEDDELETESERRQST);
+                                    result += ServerApplication.Strings.LoadLocalString(ref message, new ReleaseNoteViewerApplet(), m_MSG_ISFAILEDDELETESERRQST);
                                 }
                             }
 
-                            if (errorMessage != null && errorMessage.Length > 0  )
+                            if (message != null && message.Length > 0  )
                             {
-                                result += base.OpenMessageBox(errorMessage, CmdShowMessageBox.MessageBoxButton.YES, CmdShowMessageBox.MessageBoxButton.NO);
+                                result += base.OpenMessageBox(message, CmdShowMessageBox.MessageBoxButton.YES, CmdShowMessageBox.MessageBoxButton.NO);
                             }
 
                         }//if serRelNote
